@@ -38,14 +38,15 @@ namespace SybeVo.GetFileInfo
 			// PE32 (magic 0x10b), 112 in PE32+ (magic 0x20b). The resource entry is the third.
 			int directories = optional + ( BitConverter.ToUInt16( image, optional ) == 0x20b ? 112 : 96 );
 			int root = RvaToOffset( image, BitConverter.ToUInt32( image, directories + 16 ) );
-			if( root < 0 )
+			int types = root < 0 ? -1 : FindEntry( image, root, 0, 6 );
+			if( types < 0 )
 			{
 				return found.ToArray();
 			}
 
 			for( int i = 0; i < resID.Length; i++ )
 			{
-				string text = FindString( image, root, resID[ i ], targetDLL );
+				string text = FindString( image, root, types, resID[ i ], targetDLL );
 				if( text.Length > 0 )
 				{
 					found.Add( text );
@@ -96,13 +97,12 @@ namespace SybeVo.GetFileInfo
 		}
 
 		/// <summary>
-		/// A string of the string tables (type 6), or "" when it is not there.
+		/// A string of the string tables (the directory of type 6), or "" when it is not there.
 		/// String N stands in block N / 16 + 1 at place N % 16.
 		/// </summary>
-		private static string FindString( byte[] image, int root, uint id, int language )
+		private static string FindString( byte[] image, int root, int types, uint id, int language )
 		{
-			int types = FindEntry( image, root, 0, 6 );
-			int block = types < 0 ? -1 : FindEntry( image, root, types, (int)( id / 16 + 1 ) );
+			int block = FindEntry( image, root, types, (int)( id / 16 + 1 ) );
 			if( block < 0 )
 			{
 				return "";
