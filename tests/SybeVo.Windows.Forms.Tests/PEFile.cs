@@ -33,10 +33,10 @@ namespace SybeVo.Windows.Forms.Tests
 			int blockDirectories = 24 + 16 + 8 * blocks.Count;
 			int data = blockDirectories + 40 * blocks.Count;
 			writer.Seek( rsrc, SeekOrigin.Begin );
-			Directory( writer, 6, 0x80000000 | 24 );
-			writer.Write( new byte[ 12 ] );
-			writer.Write( (ushort)0 );
-			writer.Write( (ushort)blocks.Count );
+			Directory( writer, 1 );
+			writer.Write( 6 );
+			writer.Write( 0x80000000 | 24 );
+			Directory( writer, blocks.Count );
 			for( int i = 0; i < blocks.Count; i++ )
 			{
 				writer.Write( blocks[ i ].Key );
@@ -52,7 +52,9 @@ namespace SybeVo.Windows.Forms.Tests
 					block.Write( Encoding.Unicode.GetBytes( text ) );
 				}
 				writer.Seek( rsrc + blockDirectories + 40 * i, SeekOrigin.Begin );
-				Directory( writer, language, (uint)( blockDirectories + 40 * i + 24 ) );
+				Directory( writer, 1 );
+				writer.Write( (uint)language );
+				writer.Write( blockDirectories + 40 * i + 24 );
 				writer.Write( (uint)( 0x1000 + data ) );
 				writer.Write( (uint)block.Length );
 				writer.Write( 0UL );
@@ -94,15 +96,13 @@ namespace SybeVo.Windows.Forms.Tests
 		}
 
 		/// <summary>
-		/// A directory of one ID entry.
+		/// A directory's header, for that many ID entries and no named ones; the entries follow it.
 		/// </summary>
-		private static void Directory( BinaryWriter writer, uint id, uint offset )
+		private static void Directory( BinaryWriter writer, int ids )
 		{
 			writer.Write( new byte[ 12 ] );
 			writer.Write( (ushort)0 );
-			writer.Write( (ushort)1 );
-			writer.Write( id );
-			writer.Write( offset );
+			writer.Write( (ushort)ids );
 		}
 	}
 }
