@@ -85,7 +85,7 @@ namespace SybeVo.GetFileInfo
 			}
 
 			string system = Environment.SystemDirectory;
-			if( system != null && system.Length > 0 )
+			if( system.Length > 0 )
 			{
 				path = Path.Combine( system, dllName );
 				if( File.Exists( path ) )
