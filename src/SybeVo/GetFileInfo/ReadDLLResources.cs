@@ -65,7 +65,7 @@ namespace SybeVo.GetFileInfo
 		public static string LoadString( string dllName, int targetDLL, uint resID )
 		{
 			string[] res = LoadString( dllName, targetDLL, new uint[] { resID } );
-			return res.Length > 0 ? res[ 0] : "";
+			return res.Length > 0 ? res[ 0 ] : "";
 		}
 
 		/// <summary>
