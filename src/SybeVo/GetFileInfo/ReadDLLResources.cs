@@ -15,10 +15,10 @@ namespace SybeVo.GetFileInfo
 		/// Load strings of a resource file.
 		/// </summary>
 		/// <param name="dllName">A rooted path, or a file name looked up in the program's folder, then the system folder</param>
-		/// <param name="targetDLL">The resource language wanted, e.g. 0x800; else the first language of each block is read</param>
+		/// <param name="language">The resource language wanted, e.g. 0x800; else the first language of each block is read</param>
 		/// <param name="resID">IDs of the strings</param>
 		/// <returns>The strings found, in the order of resID; an ID missing or empty gives nothing</returns>
-		public static string[] LoadString( string dllName, int targetDLL, uint[] resID )
+		public static string[] LoadString( string dllName, int language, uint[] resID )
 		{
 			List<string> found = new List<string>();
 			string path = FindFile( dllName );
@@ -46,7 +46,7 @@ namespace SybeVo.GetFileInfo
 
 			for( int i = 0; i < resID.Length; i++ )
 			{
-				string text = FindString( image, root, types, resID[ i ], targetDLL );
+				string text = FindString( image, root, types, resID[ i ], language );
 				if( text.Length > 0 )
 				{
 					found.Add( text );
@@ -59,12 +59,12 @@ namespace SybeVo.GetFileInfo
 		/// Load a string of a resource file.
 		/// </summary>
 		/// <param name="dllName">A rooted path, or a file name looked up in the program's folder, then the system folder</param>
-		/// <param name="targetDLL">The resource language wanted, e.g. 0x800</param>
+		/// <param name="language">The resource language wanted, e.g. 0x800</param>
 		/// <param name="resID">ID of the string</param>
 		/// <returns>The string, or "" when it is not there</returns>
-		public static string LoadString( string dllName, int targetDLL, uint resID )
+		public static string LoadString( string dllName, int language, uint resID )
 		{
-			string[] res = LoadString( dllName, targetDLL, new uint[] { resID } );
+			string[] res = LoadString( dllName, language, new uint[] { resID } );
 			return res.Length > 0 ? res[ 0 ] : "";
 		}
 

@@ -173,7 +173,7 @@ namespace SybeVo.Windows.Forms
 				&& edition == WMDevice.OSEdition.PPC2003SE )
 			{
 				string browsres = "Browsres.dll";
-				int targetDLL = 0x00000800;
+				int language = 0x00000800;
 				string[] res;
 				uint[] resID;
 
@@ -186,7 +186,7 @@ namespace SybeVo.Windows.Forms
 									 6153	// Cancel
 				};
 
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, language, resID );
 
 				// All five strings must be present, or none of these fields are changed.
 				if( res.Length > 4 )
@@ -208,7 +208,7 @@ namespace SybeVo.Windows.Forms
 									 12820,
 				};
 
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( officeres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( officeres, language, resID );
 				if( res.Length > 2 )
 				{
 					// The filter needs the "description|pattern" form. The resource holds only the
@@ -225,7 +225,7 @@ namespace SybeVo.Windows.Forms
 				};
 				// This is the single-ID overload, which returns one string. An empty result keeps
 				// the default text.
-				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( misc, targetDLL, resID[ 0] );
+				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( misc, language, resID[ 0] );
 				if( refresh.Length > 0 )
 				{
 					this.Refresh= refresh;
@@ -240,7 +240,7 @@ namespace SybeVo.Windows.Forms
 									 13462
 				};
 
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, language, resID );
 
 				if( res.Length > 2 )
 				{
@@ -276,7 +276,7 @@ namespace SybeVo.Windows.Forms
 								   8730,
 								   8766,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, language, resID );
 
 				// All 23 strings must load, because the last index read is 22.
 				if( res.Length > 22 )
@@ -325,7 +325,7 @@ namespace SybeVo.Windows.Forms
 				&& edition == WMDevice.OSEdition.WM2005 )
 			{
 				string browsres = "Browsres.dll";
-				int targetDLL = 0x00000800;
+				int language = 0x00000800;
 				string[] res;
 				uint[] resID;
 
@@ -338,7 +338,7 @@ namespace SybeVo.Windows.Forms
 									 4126,	// Message_ConfirmOverwrite
 									 6153	// Cancel
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, language, resID );
 				// All six strings must be present, because res[5] is the last one read.
 				if( res.Length > 5 )
 				{
@@ -358,7 +358,7 @@ namespace SybeVo.Windows.Forms
 									 12820,	// Select
 									 12820,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( officeres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( officeres, language, resID );
 				if( res.Length > 2 )
 				{
 					this.Ext_AllFiles						= res[0] + "|*.*";
@@ -372,7 +372,7 @@ namespace SybeVo.Windows.Forms
 				resID = new uint[] {
 									 4713,	// Refresh
 				};
-				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( outres, targetDLL, resID[ 0] );
+				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( outres, language, resID[ 0] );
 				if( refresh.Length > 0 )
 				{
 					this.Refresh= refresh;
@@ -384,7 +384,7 @@ namespace SybeVo.Windows.Forms
 									 13462,	// Message_WarningFolderDeleteError
 									 13462,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, language, resID );
 
 				if( res.Length > 2 )
 				{
@@ -419,7 +419,7 @@ namespace SybeVo.Windows.Forms
 									8730,
 									8766,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, language, resID );
 
 				// All 22 strings must load, because the last index read is 21.
 				if( res.Length > 21 )
@@ -475,7 +475,7 @@ namespace SybeVo.Windows.Forms
 
 
 				string browsres = "Browsres.dll";
-				int targetDLL = 0x00000800;
+				int language = 0x00000800;
 				string[] res;
 				uint[] resID;
 
@@ -509,7 +509,7 @@ namespace SybeVo.Windows.Forms
 									 28267,	// Refresh
 
 				};
-				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( tap, targetDLL, resID[ 0] );
+				string refresh = SybeVo.GetFileInfo.ReadDLLResources.LoadString( tap, language, resID[ 0] );
 				if( refresh.Length > 0 )
 				{
 					this.Refresh= refresh;
@@ -523,7 +523,7 @@ namespace SybeVo.Windows.Forms
 									 13462,	// Message_WarningFolderDeleteError
 									 13462,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, language, resID );
 
 				if( res.Length > 2 )
 				{
@@ -558,7 +558,7 @@ namespace SybeVo.Windows.Forms
 									 8766,
 								};
 
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, language, resID );
 
 				// This uses the same 22-entry layout as the PPC2005 branch, so the indices match
 				// that one.
@@ -607,7 +607,7 @@ namespace SybeVo.Windows.Forms
 				&& edition == WMDevice.OSEdition.WM2005 )
 			{
 				string browsres = "Browsres.dll";
-				int targetDLL = 0x00000800;
+				int language = 0x00000800;
 				string[] res;
 				uint[] resID;
 
@@ -647,7 +647,7 @@ namespace SybeVo.Windows.Forms
 									 13462,	// Message_WarningFolderDeleteError
 									 13462,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellapp, language, resID );
 
 				if( res.Length > 2 )
 				{
@@ -682,7 +682,7 @@ namespace SybeVo.Windows.Forms
 									 8730,
 									 8766,
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, targetDLL, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( shellres, language, resID );
 
 				// All 22 strings must load. The layout is the same as in the PPC2005 list.
 				if( res.Length > 21 )
