@@ -487,7 +487,7 @@ namespace SybeVo.Windows.Forms
 									 4177,	// Message_ConfirmOverwrite
 									 6153	// Cancel
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, 0x0800, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, language, resID );
 
 				// All six strings must be present, or none of these fields are changed.
 				if( res.Length > 5 )
@@ -623,7 +623,7 @@ namespace SybeVo.Windows.Forms
 									 4099,	// Message_ConfirmOverwrite
 									 6153	// Cancel
 				};
-				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, 0x0800, resID );
+				res = SybeVo.GetFileInfo.ReadDLLResources.LoadString( browsres, language, resID );
 
 				// All eight strings must be present, because res[7] is the last one read.
 				if( res.Length > 7 )
