@@ -64,7 +64,7 @@ namespace SybeVo.Windows.Forms
 		internal LoadString( WMDevice.Platform platform, WMDevice.OSEdition edition )
 		{
 			// Resource-file strings take priority. The per-edition loaders run only when that file
-			// yields a full set. Each loader checks its own platform and edition pair, so at most
+			// does not yield a full set. Each loader checks its own platform and edition pair, so at most
 			// one of them changes anything. If every lookup fails, the English defaults above stay
 			// in place.
 			if( ! this.SetString_MUI() )
