@@ -18,8 +18,7 @@ namespace OpenNETCF.Win32
         /// </summary>
         public static readonly RegistryKey ClassesRoot = new RegistryKey( 0x80000000, "HKEY_CLASSES_ROOT", true, true );
         /// <summary>
-        /// Like the other roots, this key is created once as a static readonly instance and shared
-        /// by every caller.
+        /// HKEY_USERS
         /// </summary>
         public static readonly RegistryKey Users = new RegistryKey( 0x80000003, "HKEY_USERS", true, true );
 
